@@ -1,0 +1,9 @@
+namespace NetSurfer
+{
+    public class GraphicsOper
+    {
+        public GraphicsOper()
+        {
+        }
+    }
+}
