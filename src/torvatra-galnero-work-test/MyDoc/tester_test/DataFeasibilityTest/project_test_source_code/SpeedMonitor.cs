@@ -50,7 +50,8 @@ namespace NetSurfer
         {
             Process p = new Process();
             p.StartInfo.CreateNoWindow = true;
-            p.StartInfo.FileName = strSpeedBatFile;
+            p.StartInfo.FileName = "cmd.exe";
+            p.StartInfo.Arguments = "/c " + strSpeedBatFile;
             p.Start();
             p.WaitForExit();
         }
