@@ -25,7 +25,9 @@ namespace NetSurfer.Tests
             threadUI.IsBackground = true;
             threadUI.Start();
             MainForm mainForm = null;
-            WaitFor(() => (mainForm = OpenForm<MainForm>()) != null && mainForm.Visible, "MainForm shown");
+            // mono's Form notes when Shown is raised, after Load: input given before that would run inside Load
+            FieldInfo shownRaised = typeof(Form).GetField("shown_raised", BindingFlags.Instance | BindingFlags.NonPublic);
+            WaitFor(() => (mainForm = OpenForm<MainForm>()) != null && (bool)shownRaised.GetValue(mainForm), "MainForm shown");
             return mainForm;
         }
 
