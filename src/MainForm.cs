@@ -56,13 +56,14 @@ namespace NetSurfer
             string[] strFiles = textBoxFTPDLFiles.Text.Split(new char[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries);
             StartTest("Download", delegate()
             {
-                foreach (string strFile in strFiles)
+                foreach (string strItem in strFiles)
                 {
+                    string strFile = strItem.Trim();
                     DateTime dtStart = DateTime.Now;
-                    if (ftpOprt.Download(strLocalDir, strFile.Trim()) == EnumFtpRnt.OP_OK)
-                        ShowSpeed("Download " + strFile.Trim(), ftpOprt.GetLocalFileInfo(), DateTime.Now - dtStart);
+                    if (ftpOprt.Download(strLocalDir, strFile) == EnumFtpRnt.OP_OK)
+                        ShowSpeed("Download " + strFile, ftpOprt.GetLocalFileInfo(), DateTime.Now - dtStart);
                     else
-                        ShowResult("Download " + strFile.Trim() + " failed: " + ftpOprt.GetLastErrorMsg());
+                        ShowResult("Download " + strFile + " failed: " + ftpOprt.GetLastErrorMsg());
                 }
             });
         }
