@@ -9,7 +9,7 @@ if [ -z "$DISPLAY" ] || [ "$1" = "test" ]; then
     # Xvfb takes a free display and writes its number once it is ready; it ends with this script
     strDisplayFile=$(mktemp)
     Xvfb -displayfd 3 -screen 0 1024x768x24 3>"$strDisplayFile" >/dev/null 2>&1 &
-    trap "kill $!" EXIT
+    trap "kill $!; rm -f $strDisplayFile" EXIT
     until [ -s "$strDisplayFile" ]; do kill -0 $!; sleep 0.2; done
     export DISPLAY=:$(cat "$strDisplayFile")
     echo "Xvfb on $DISPLAY"
