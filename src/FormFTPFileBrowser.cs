@@ -38,6 +38,7 @@ namespace NetSurfer
             tmrFTPChecker = new System.Timers.Timer(1200);
             tmrFTPChecker.Elapsed += new ElapsedEventHandler(FTPResultCheck);
             tmrFTPChecker.AutoReset = true;
+            tmrFTPChecker.SynchronizingObject = this;  // 在窗体线程中检测, 以便填写列表
             tmrFTPChecker.Enabled = true;
         }
         #region 数据处理
@@ -51,7 +52,7 @@ namespace NetSurfer
                 if (sArray[i].Length > 0) intCount++;
                 if (intCount >= 4)
                 {
-                    for (int j = i; j < sArray.Length; j++) line += sArray[j];
+                    line = String.Join(" ", sArray, i, sArray.Length - i);
                     i = sArray.Length;
                 }
             }
@@ -127,6 +128,7 @@ namespace NetSurfer
                 {
                     MessageBox.Show("Netwrok connection error!");
                     Form_Exit();
+                    return;
                 }
                 string[] sFiles = strFileFound.Split(';');
                 

@@ -45,12 +45,14 @@ namespace NetSurfer
             tmrFlash = new System.Timers.Timer(3500);  //停留时间
             tmrFlash.Elapsed += new ElapsedEventHandler(FormQuit);
             tmrFlash.AutoReset = true;
+            tmrFlash.SynchronizingObject = this;  // 在窗体线程中执行
             tmrFlash.Enabled = true;
 
             //显示是否开始淡出
             tmrStartDisappear = new System.Timers.Timer(1000);  //停留时间
             tmrStartDisappear.Elapsed += new ElapsedEventHandler(FormStartDisappear);
             tmrStartDisappear.AutoReset = true;
+            tmrStartDisappear.SynchronizingObject = this;  // 在窗体线程中执行
             tmrStartDisappear.Enabled = true;
         }
         /// <summary>
@@ -64,6 +66,7 @@ namespace NetSurfer
             tmrShadow = new System.Timers.Timer(250);
             tmrShadow.Elapsed += new ElapsedEventHandler(FormShadow);
             tmrShadow.AutoReset = true;
+            tmrShadow.SynchronizingObject = this;  // 在窗体线程中执行
             tmrShadow.Enabled = true;
         }
         public InfomationFlash(string strInformation,int intSN)
@@ -89,12 +92,14 @@ namespace NetSurfer
             tmrFlash = new System.Timers.Timer(3500);  //停留时间
             tmrFlash.Elapsed += new ElapsedEventHandler(FormQuit);
             tmrFlash.AutoReset = true;
+            tmrFlash.SynchronizingObject = this;  // 在窗体线程中执行
             tmrFlash.Enabled = true;
 
             //显示是否开始淡出
             tmrStartDisappear = new System.Timers.Timer(1000);  //停留时间
             tmrStartDisappear.Elapsed += new ElapsedEventHandler(FormStartDisappear);
             tmrStartDisappear.AutoReset = true;
+            tmrStartDisappear.SynchronizingObject = this;  // 在窗体线程中执行
             tmrStartDisappear.Enabled = true;
         }
         /// <summary>

@@ -18,6 +18,8 @@ namespace NetSurfer.Tests
             }
             finally
             {
+                // a note closes itself on the program's UI thread, which ends with MainForm
+                WaitFor(() => Notes().Length == 0, "the notes to close", 10);
                 Close(mainForm);
             }
         }
@@ -76,17 +78,26 @@ namespace NetSurfer.Tests
         }
 
         [Fact]
-        public void Browse_ReportsAMissingServerFolder_AndAsksForAFileWhenNoneIsChecked()
+        public void Browse_ListsAnEmptyServerFolderAsEmpty_ReportsAMissingOne_AndAsksForAFileWhenNoneIsChecked()
         {
+            Directory.CreateDirectory("/tmp/netsurfer-ftp/empty");   // under the server's root, see ftp/vsftpd.conf
             Run(mainForm =>
             {
-                Fill(mainForm, "nosuchdir");
+                Fill(mainForm, "empty");
                 Click(mainForm, "buttonBrowse");
-                Assert.StartsWith("Cannot get files' information!|", CloseMessageBox());
-                FtpFileShow ftpFileShow = OpenForm<FtpFileShow>();
+                FtpFileShow ftpFileShow = null;
+                WaitFor(() => (ftpFileShow = OpenForm<FtpFileShow>()) != null, "FtpFileShow");
+                WaitFor(() => !(bool)ftpFileShow.Invoke(new Func<bool>(() => Find<Label>(ftpFileShow, "labelList").Visible)), "the listing");
+                Assert.Empty(Find<CheckedListBox>(ftpFileShow, "FTPFileListBox").Items);
                 Click(ftpFileShow, "buttonDLOk");
                 Assert.Equal("|Please choose your download file!", CloseMessageBox());
                 Click(ftpFileShow, "Cancel");
+                WaitFor(() => OpenForm<FtpFileShow>() == null, "FtpFileShow to close");
+
+                Fill(mainForm, "nosuchdir");
+                Click(mainForm, "buttonBrowse");
+                Assert.StartsWith("Cannot get files' information!|", CloseMessageBox());
+                Click(OpenForm<FtpFileShow>(), "Cancel");
                 WaitFor(() => OpenForm<FtpFileShow>() == null, "FtpFileShow to close");
             });
         }

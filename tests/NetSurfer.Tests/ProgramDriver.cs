@@ -20,6 +20,7 @@ namespace NetSurfer.Tests
 
         public static MainForm Start(params string[] args)
         {
+            Control.CheckForIllegalCrossThreadCalls = true;   // as under a debugger: a control touched off its own thread throws
             Thread threadUI = new Thread(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { args }));
             threadUI.SetApartmentState(ApartmentState.STA);
             threadUI.IsBackground = true;

@@ -248,11 +248,11 @@ namespace NetSurfer
                     result.Append("\n");
                     line = reader.ReadLine();
                 }
-                result.Remove(result.ToString().LastIndexOf('\n'), 1);
+                if (result.Length > 0) result.Remove(result.ToString().LastIndexOf('\n'), 1);
                 reader.Close();
                 Response.Close();
 
-                return result.ToString().Split('\n');
+                return result.Length > 0 ? result.ToString().Split('\n') : new string[0];
                
             }
             catch (Exception e)
