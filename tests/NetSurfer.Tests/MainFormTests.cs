@@ -18,9 +18,7 @@ namespace NetSurfer.Tests
             }
             finally
             {
-                // a note closes itself on the program's UI thread, which ends with MainForm
-                WaitFor(() => Notes().Length == 0, "the notes to close", 10);
-                Close(mainForm);
+                CloseProgram(mainForm);
             }
         }
 
@@ -165,7 +163,6 @@ namespace NetSurfer.Tests
         [Fact]
         public void Upload_OfAMissingLocalFile_ShowsNotesInTheCornerThatCloseAndCountDown()
         {
-            System.Threading.Thread.Sleep(4000);   // earlier tests' notes count down within 3.5 s
             int intCount = NoteCount();
             InfomationFlash[] earlierNotes = Notes();
             Run(mainForm =>

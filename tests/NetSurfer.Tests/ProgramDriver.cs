@@ -32,6 +32,13 @@ namespace NetSurfer.Tests
             return mainForm;
         }
 
+        /// <summary>Closes the program once its notes have closed: a note closes itself on the program's UI thread, which ends with MainForm.</summary>
+        public static void CloseProgram(MainForm mainForm)
+        {
+            WaitFor(() => OpenForm<InfomationFlash>() == null, "the notes to close", 10);
+            Close(mainForm);
+        }
+
         public static void Close(Form form)
         {
             form.Invoke(new MethodInvoker(form.Close));

@@ -45,7 +45,7 @@ namespace NetSurfer.Tests
             }
             finally
             {
-                Close(mainForm);
+                CloseProgram(mainForm);
             }
         }
     }
