@@ -41,7 +41,7 @@ namespace NetSurfer
                 fileInfo.Delete();
             }
             StreamWriter streamWriter = new StreamWriter(strSpeedBatFile, true, Encoding.ASCII);
-            streamWriter.WriteLine("netstat -e > traffic.txt");
+            streamWriter.WriteLine("netstat -e > " + strTrafficResultFile);
             streamWriter.Close();
             return true;
         }

@@ -18,7 +18,7 @@ namespace NetSurfer.Tests
         [Fact]
         public void ReadTraffic_GivesTheRatesBetweenTwoSamples_AndSkipsAMissingFile()
         {
-            string strTrafficFile = Path.Combine(NewLocalDir(), "traffic.txt");
+            string strTrafficFile = Path.Combine(NewLocalDir(), SpeedMonitor.strTrafficResultFile);
             MainForm mainForm = new MainForm();
             Label labelTraffic = Find<Label>(mainForm, "labelTraffic");
 
