@@ -85,7 +85,7 @@ namespace NetSurfer
             string strLine = "";
             string strFile = "";
             string strFileName;
-            System.Text.Encoding objFileEncoding = System.Text.Encoding.GetEncoding("GB2312"); ;
+            System.Text.Encoding objFileEncoding = System.Text.Encoding.GetEncoding("GB2312");
             //获取FTP返回结果的内容 
             StreamReader objFileStream = new StreamReader(strFTPResultsFile, objFileEncoding);
             while (strLine != null)

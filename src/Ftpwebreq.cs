@@ -226,7 +226,6 @@ namespace NetSurfer
  
         public string[] GetFileList()
         {
-            string[] downloadFiles;
             System.Uri Dir = new System.Uri("ftp://" + strIp + "/" + strDir + "/");
             StringBuilder result = new StringBuilder();
            
@@ -258,8 +257,7 @@ namespace NetSurfer
             catch (Exception e)
             {
                 lastErrorMsg = e.ToString();
-                downloadFiles = null;
-                return downloadFiles;
+                return null;
             }
         }
     }

@@ -25,8 +25,7 @@ namespace NetSurfer
         public InfomationFlash(string strInformation)
         {
             strInfo = strInformation;
-            Rectangle rect = new Rectangle();
-            rect = Screen.GetWorkingArea(this);
+            Rectangle rect = Screen.GetWorkingArea(this);
             int x = rect.Width;
             int y = rect.Height;
             InitializeComponent();
@@ -72,8 +71,7 @@ namespace NetSurfer
         public InfomationFlash(string strInformation,int intSN)
         {
             strInfo = strInformation;
-            Rectangle rect = new Rectangle();
-            rect = Screen.GetWorkingArea(this);
+            Rectangle rect = Screen.GetWorkingArea(this);
             int x = rect.Width;
             int y = rect.Height;
             InitializeComponent();
