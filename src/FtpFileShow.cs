@@ -143,19 +143,22 @@ namespace NetSurfer
             downloadFiles = ftpOprt.GetFileList();
 
             // 以下在窗体线程中修改控件及显示消息; 本窗体先被关闭时mainForm仍在
-            try
+            mainForm.Invoke(new MethodInvoker(delegate
             {
-                for (int i = 0; i < downloadFiles.Length; i++)
+                try
                 {
-                    mainForm.Invoke(new MethodInvoker(delegate { FTPFileListBox.Items.Add(downloadFiles[i]); }));
+                    for (int i = 0; i < downloadFiles.Length; i++)
+                    {
+                        FTPFileListBox.Items.Add(downloadFiles[i]);
+                    }
                 }
-            }
-            catch (System.NullReferenceException nrf)
-            {
-                mainForm.Invoke(new MethodInvoker(delegate { MessageBox.Show(nrf.ToString(), "Cannot get files' information!"); }));
-            }
+                catch (System.NullReferenceException nrf)
+                {
+                    MessageBox.Show(nrf.ToString(), "Cannot get files' information!");
+                }
 
-            mainForm.Invoke(new MethodInvoker(delegate { labelList.Visible = false; }));
+                labelList.Visible = false;
+            }));
         }
 
         private void Cancel_Click(object sender, EventArgs e)
